@@ -38,6 +38,8 @@ public class DetailsOnTouch : MonoBehaviour
 
     public void OnDoneButton()
     {
+        SetGrp = GameObject.Find("Main(Clone)").transform.GetChild(1).gameObject;
+        TurbineGrp = GameObject.Find("Main(Clone)").transform.GetChild(0).gameObject;
         Cam1Panel.SetActive(true);
         SetGrp.SetActive(true);
         TurbineGrp.SetActive(false);
