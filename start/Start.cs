@@ -146,6 +146,7 @@ public static class Start
         GameObject set = Make("Parts", main, active: false);
         foreach (string part in parts) Box(Make(part, set, 100 + 50 * Array.IndexOf(parts, part), 300), 40, 40);
         GameObject power = Make("Power Particles", set, active: false);
+        set.transform.GetChild(12).SetParent(set.transform); // the power group stands as child 12, where PowerSupply finds it
         Patrol spark = Make("Spark", power).AddComponent<Patrol>();
         spark.Main = main.transform;
         spark.wayPoints = new[] { Make("Point 0", power).transform, Make("Point 1", power, 1).transform, Make("Point 2", power, 1, 1).transform };
