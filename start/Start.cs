@@ -46,20 +46,15 @@ public static class Start
                 SceneManager.Finish();
                 break;
             case "touch" when numeric && (numbers.Length == 2 || numbers.Length == 4):
-                Input.Feed(Enumerable.Range(0, numbers.Length / 2).Select(i => new Vector2(numbers[2 * i], numbers[2 * i + 1])).ToArray());
-                Engine.Frame(FrameTime);
+                Frame(Enumerable.Range(0, numbers.Length / 2).Select(i => new Vector2(numbers[2 * i], numbers[2 * i + 1])).ToArray());
                 break;
             case "wait" when numeric && numbers.Length == 1:
-                for (int i = 0; i < Math.Max(1, (int)Math.Round(numbers[0] / FrameTime)); i++)
-                {
-                    Input.Feed();
-                    Engine.Frame(FrameTime);
-                }
+                int frames = Math.Max(1, (int)Math.Round(numbers[0] / FrameTime));
+                for (int i = 0; i < frames; i++) Frame();
                 break;
             case "slide" when numeric && numbers.Length == 1 && Engine.Components<Slider>().Count > 0:
                 Engine.Components<Slider>()[0].value = numbers[0];
-                Input.Feed();
-                Engine.Frame(FrameTime);
+                Frame();
                 break;
             case "show" when words.Length == 1:
                 foreach (GameObject root in Engine.objects.Where(o => o.transform.parent == null)) Show(root.transform, "");
@@ -68,6 +63,13 @@ public static class Start
                 Console.WriteLine("not understood: " + line);
                 break;
         }
+    }
+
+    /// <summary>One frame with these fingers down.</summary>
+    static void Frame(params Vector2[] fingers)
+    {
+        Input.Feed(fingers);
+        Engine.Frame(FrameTime);
     }
 
     /// <summary>A button press: calls the public method on every script of the loaded scene that has it.</summary>
@@ -144,7 +146,7 @@ public static class Start
 
         string[] parts = { "Anemometer", "Controller", "Gearbox", "Generator", "Yaw", "Brake", "Rotor", "WindVane", "LowSpeedShaft", "HighSpeedShaft", "Tower", "Blade", "Nacelle" };
         GameObject set = Make("Parts", main, active: false);
-        foreach (string part in parts) Box(Make(part, set, 100 + 50 * Array.IndexOf(parts, part), 300), 40, 40);
+        for (int i = 0; i < parts.Length; i++) Box(Make(parts[i], set, 100 + 50 * i, 300), 40, 40);
         GameObject power = Make("Power Particles", set, active: false);
         set.transform.GetChild(12).SetParent(set.transform); // the power group stands as child 12, where PowerSupply finds it
         Patrol spark = Make("Spark", power).AddComponent<Patrol>();
