@@ -18,7 +18,7 @@ public class Play : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.touchCount > 0)
+        if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
         {
             Ray temp = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit Hit = new RaycastHit();
