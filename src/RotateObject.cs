@@ -13,12 +13,12 @@ public class RotateObject : MonoBehaviour
             // × Deg2Rad (≈1.75) gives the degrees turned about Y.
             if (Input.touchCount == 2)
             {
-                OnMouseDrag();
+                DragRotate();
             }
 	    }
 	}
 
-    void OnMouseDrag()
+    void DragRotate()
     {
         float Rotatespeed = 100f;
         float rotY = Input.GetAxis("Mouse X") * Rotatespeed * Mathf.Deg2Rad;
