@@ -32,6 +32,7 @@ public class ButtonsScript : MonoBehaviour
     public void originalButton()
     {
 		GetComponent<AudioSource> ().Play ();
+		StopAllCoroutines ();
 		// When exploded, "Out" is cleared and the swap is deferred through wait(), giving the
 		// collapse two seconds to play before Explode is hidden.
 		if (explodeAnim == true) {
@@ -50,6 +51,7 @@ public class ButtonsScript : MonoBehaviour
     public void halfButton()
     {
 		GetComponent<AudioSource> ().Play ();
+		StopAllCoroutines ();
 		if (explodeAnim == true) {
 			anim = Explode.GetComponent<Animator> ();
 			anim.SetBool ("Out", false);
@@ -88,6 +90,7 @@ public class ButtonsScript : MonoBehaviour
     public void ExplodeButton()
     {
 		GetComponent<AudioSource> ().Play ();
+		StopAllCoroutines ();
 		original.SetActive (false);
 		halfBroken.SetActive (false);
 		Explode.SetActive (true);

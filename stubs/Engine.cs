@@ -52,13 +52,15 @@ namespace UnityEngine
 
         public static List<T> Components<T>() => objects.SelectMany(o => o.components.OfType<T>()).ToList();
 
-        internal static Coroutine Run(IEnumerator routine)
+        internal static Coroutine Run(IEnumerator routine, MonoBehaviour owner)
         {
-            Coroutine coroutine = new Coroutine { routine = routine };
+            Coroutine coroutine = new Coroutine { routine = routine, owner = owner };
             coroutines.Add(coroutine);
             Step(coroutine);
             return coroutine;
         }
+
+        internal static void Stop(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
 
         static void Step(Coroutine coroutine)
         {

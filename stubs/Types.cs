@@ -58,12 +58,14 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(routine);
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(routine, this);
+        public void StopAllCoroutines() => Engine.Stop(this);
     }
 
     public sealed class Coroutine
     {
         internal IEnumerator routine;
+        internal MonoBehaviour owner;
         internal float wait;
     }
 

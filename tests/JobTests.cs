@@ -82,6 +82,11 @@ public class JobTests
         Run("wait 1.1");
         Shown(true, "Whole");
         Shown(false, "Exploded", "Half");
+        Run("click ExplodeButton", "click originalButton", "click halfButton", "wait 2.1");
+        Shown(true, "Half");
+        Shown(false, "Whole");
+        Run("click ExplodeButton", "click originalButton", "click ExplodeButton", "wait 2.1");
+        Shown(true, "Exploded");
     }
 
     [Fact]
@@ -213,7 +218,7 @@ public class JobTests
         Run("click testButton", "touch 700 50", "click BackButton");
         Assert.False(video().isPlaying);
         Shown(true, "Click_Icon");
-        Run("wait 0.1", "touch 400 300");
+        Run("wait 0.1", "touch 400 300", "touch 400 300");
         Assert.True(video().isPlaying);
         Shown(false, "Click_Icon");
         Run("wait 0.1", "touch 400 300");
