@@ -20,12 +20,12 @@ public class Play : MonoBehaviour
     {
         if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
         {
-            Ray temp = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit Hit = new RaycastHit();
-            if (Physics.Raycast(temp, out Hit))
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit;
+            if (Physics.Raycast(ray, out hit))
             {
-                Debug.Log(Hit.transform.name);
-                if (Hit.transform.name == "Cube")
+                Debug.Log(hit.transform.name);
+                if (hit.transform.name == "Cube")
                 {
                     // playVideo starts false, so the first hit plays and hides the hint.
                     if (!playVideo)
