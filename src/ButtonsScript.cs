@@ -72,10 +72,10 @@ public class ButtonsScript : MonoBehaviour
 		switchButton.SetActive (true);
 		// Fixed child indices under the first child of "Main(Clone)": 1 is the exploded group, 2
 		// half-cut, 3 whole. Reordering that hierarchy changes what each field points at.
-		anim = GameObject.Find ("Main(Clone)").transform.GetChild (0).gameObject.transform.GetChild (1).GetComponent<Animator>();
-		original = GameObject.Find ("Main(Clone)").transform.GetChild (0).gameObject.transform.GetChild (3).gameObject;
-		halfBroken = GameObject.Find ("Main(Clone)").transform.GetChild (0).gameObject.transform.GetChild (2).gameObject;
-		Explode = GameObject.Find ("Main(Clone)").transform.GetChild (0).gameObject.transform.GetChild (1).gameObject;
+		anim = GameObject.Find ("Main(Clone)").transform.GetChild (0).GetChild (1).GetComponent<Animator>();
+		original = GameObject.Find ("Main(Clone)").transform.GetChild (0).GetChild (3).gameObject;
+		halfBroken = GameObject.Find ("Main(Clone)").transform.GetChild (0).GetChild (2).gameObject;
+		Explode = GameObject.Find ("Main(Clone)").transform.GetChild (0).GetChild (1).gameObject;
 
 		original.SetActive (true);
 		halfBroken.SetActive (false);

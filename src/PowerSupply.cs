@@ -15,7 +15,7 @@ public class PowerSupply : MonoBehaviour
     {
         // The particle group is child 12 of child 1 of "Main(Clone)". It is looked up only here,
         // so OnPowerButton and msg need this call first.
-        PowerParticleGrp = GameObject.Find("Main(Clone)").transform.GetChild(1).gameObject.transform.GetChild(12).gameObject;
+        PowerParticleGrp = GameObject.Find("Main(Clone)").transform.GetChild(1).GetChild(12).gameObject;
     }
 
     public void OnPowerButton()
