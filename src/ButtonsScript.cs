@@ -33,13 +33,13 @@ public class ButtonsScript : MonoBehaviour
     {
 		GetComponent<AudioSource> ().Play ();
 		StopAllCoroutines ();
-		// When exploded, "Out" is cleared and the swap is deferred through wait(), giving the
-		// collapse two seconds to play before Explode is hidden.
+		// When exploded, "Out" is cleared and the swap is deferred through CollapseToOriginal(),
+		// giving the collapse two seconds to play before Explode is hidden.
 		if (explodeAnim == true) {
 			anim = Explode.GetComponent<Animator> ();
 			anim.SetBool ("Out", false);
 			explodeAnim = false;
-			StartCoroutine (wait ());
+			StartCoroutine (CollapseToOriginal ());
 
 		} else if (explodeAnim == false) {
 			original.SetActive (true);
@@ -56,7 +56,7 @@ public class ButtonsScript : MonoBehaviour
 			anim = Explode.GetComponent<Animator> ();
 			anim.SetBool ("Out", false);
 			explodeAnim = false;
-			StartCoroutine (wait2 ());
+			StartCoroutine (CollapseToHalf ());
 
 		} else if (explodeAnim == false) {
 			original.SetActive (false);
@@ -109,7 +109,7 @@ public class ButtonsScript : MonoBehaviour
 		}
     }
 
-	IEnumerator wait()
+	IEnumerator CollapseToOriginal()
 	{
 		yield return new WaitForSeconds (2.0f);
 		original.SetActive (true);
@@ -117,7 +117,7 @@ public class ButtonsScript : MonoBehaviour
 		Explode.SetActive (false);
 	}
 		
-	IEnumerator wait2()
+	IEnumerator CollapseToHalf()
 	{
 		yield return new WaitForSeconds (2.0f);
 		original.SetActive (false);
