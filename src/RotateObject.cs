@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class RotateObject : MonoBehaviour
 {
-    bool TwoFingers;
     public bool RotateOn;
 
     void Update ()
